@@ -49,7 +49,7 @@ public partial class SurfingMod : Script
         return vehicle;
     }
 
-    private Prop SpawnProp(string modelName, Vector3 position, Vector3 rotation, bool dynamic = false, bool freeze = true, int opacity = 255, int health = 1000)
+    private Prop SpawnProp(string modelName, Vector3 position, Vector3 rotation, bool isNetwork = false, bool isDynamic = true, int alpha = 255, int maxHealth = 1000)
     {
         Model model = new Model(modelName);
 
@@ -61,7 +61,7 @@ public partial class SurfingMod : Script
         while (!model.IsLoaded)
             Script.Wait(0);
 
-        Prop prop = World.CreateProp(model, position, dynamic, false);
+        Prop prop = World.CreateProp(model, position, isDynamic, false);
 
         if (prop == null || !prop.Exists())
             return null;
@@ -72,9 +72,9 @@ public partial class SurfingMod : Script
 
         prop.Rotation = rotation;
         prop.IsPersistent = true;
-        prop.IsPositionFrozen = freeze;
-        prop.Opacity = opacity;
-        prop.Health = health;
+        prop.IsPositionFrozen = !isDynamic;
+        prop.Opacity = alpha;
+        prop.Health = maxHealth;
 
         model.MarkAsNoLongerNeeded();
 
