@@ -7,6 +7,11 @@ using GTA.Native;
 
 public partial class SurfingMod : Script
 {
+    /// <summary>
+    /// The data file as the open menu last read it; null until the menu reads it again.
+    /// </summary>
+    string[] shopLines;
+
     private void OnTick(object sender, EventArgs e)
     {
         // The shop is set up once per run: Cleanup has just removed whatever an earlier run left
@@ -42,5 +47,89 @@ public partial class SurfingMod : Script
                 ShowLongFeedMessage("The surf shop on Vespucci Beach sells surfboards, neon lights and upgrades. Find it on your map and press ~INPUT_CONTEXT~ at the counter.", "Surf Shop", "Now open");
             }
         }
+
+        if (csActive || selActive || neonActive || perfActive || extraActive)
+        {
+            ShowHelpTxt(MenuText());
+        }
+        else if (Game.Player.Character.Position.DistanceTo(new Vector3(-1260.52f, -1433.78f, 4.35f)) < 5f)
+        {
+            ShowHelpTxt("Press ~INPUT_CONTEXT~ to browse the surf shop.");
+        }
+    }
+
+    /// <summary>
+    /// The help text of the open menu: the entry under the cursor with its price as OnKeyDown
+    /// charges it, or that it is owned. The owned flags that OnKeyDown checks are read here from
+    /// the data file, the only record of what was bought.
+    /// </summary>
+    string MenuText()
+    {
+        if (shopLines == null)
+        {
+            shopLines = File.ReadAllLines("scripts\\Surf_Data.ini");
+            if (neonActive)
+            {
+                lit1sel = shopLines.Contains("Neon1B");
+                lit2sel = shopLines.Contains("Neon2B");
+                lit3sel = shopLines.Contains("Neon3B");
+                lit4sel = shopLines.Contains("Neon4B");
+                lit5sel = shopLines.Contains("Neon5B");
+                lit6sel = shopLines.Contains("Neon6B");
+                lit7sel = shopLines.Contains("Neon7B");
+                lit8sel = shopLines.Contains("Neon8B");
+                lit9sel = shopLines.Contains("Neon9B");
+            }
+            if (perfActive)
+            {
+                speed1sel = shopLines.Contains("Speed1");
+                speed2sel = shopLines.Contains("Speed2");
+                speed3sel = shopLines.Contains("Speed3");
+                speed4sel = shopLines.Contains("Speed4");
+            }
+            if (extraActive)
+            {
+                extra1sel = shopLines.Contains("Insurance");
+                extra2sel = shopLines.Contains("GPS");
+                extra3sel = shopLines.Contains("Radio");
+            }
+        }
+
+        if (csActive)
+        {
+            string[] boards = { "Coral", "Shark_Gill", "Sunset_Ray", "Sea_Drifter", "Lifeguard" };
+            int[] prices = { 400, 650, 1250, 1475, 2000 };
+            int i = Array.IndexOf(new[] { opt1, opt2, opt3, opt4, opt5 }, true);
+            return MenuEntry(boards[i], "$" + prices[i], shopLines.Contains(boards[i]), ", ~INPUT_FRONTEND_ENDSCREEN_ACCEPT~ to take it");
+        }
+        if (selActive)
+        {
+            string[] entries = { "Neon", "Performance", "Extras", "Exit" };
+            int i = Array.IndexOf(new[] { mod1, mod2, mod3, mod4 }, true);
+            return "Upgrades: " + entries[i] + "~n~~INPUT_FRONTEND_UP~ ~INPUT_FRONTEND_DOWN~ browse, ~INPUT_FRONTEND_ENDSCREEN_ACCEPT~ choose, ~INPUT_FRONTEND_CANCEL~ leave";
+        }
+        if (neonActive)
+        {
+            int[] prices = { 850, 875, 570, 450, 475, 450, 475, 240, 265 };
+            int i = Array.IndexOf(new[] { lit1, lit2, lit3, lit4, lit5, lit6, lit7, lit8, lit9 }, true);
+            bool owned = new[] { lit1sel, lit2sel, lit3sel, lit4sel, lit5sel, lit6sel, lit7sel, lit8sel, lit9sel }[i];
+            return MenuEntry("Neon row " + (i + 1), "$" + prices[i], owned, ", ~INPUT_ENTER~ to sell it back for $" + prices[i]);
+        }
+        if (perfActive)
+        {
+            int[] prices = { 950, 1800, 2950, 4150 };
+            int i = Array.IndexOf(new[] { speed1, speed2, speed3, speed4 }, true);
+            return MenuEntry("Speed tier " + (i + 1), "$" + prices[i], new[] { speed1sel, speed2sel, speed3sel, speed4sel }[i], "");
+        }
+        string[] extras = { "Insurance", "GPS", "Radio" };
+        string[] costs = { "free", "$100", "$220" };
+        int e = Array.IndexOf(new[] { extra1, extra2, extra3 }, true);
+        return MenuEntry(extras[e], costs[e], new[] { extra1sel, extra2sel, extra3sel }[e], "");
+    }
+
+    static string MenuEntry(string name, string price, bool owned, string whenOwned)
+    {
+        return name + (owned ? ": owned" + whenOwned : ": " + price + ", ~INPUT_FRONTEND_ENDSCREEN_ACCEPT~ to buy")
+            + "~n~~INPUT_FRONTEND_UP~ ~INPUT_FRONTEND_DOWN~ browse, ~INPUT_FRONTEND_CANCEL~ back";
     }
 }

@@ -90,6 +90,9 @@ public partial class SurfingMod : Script {
 
     public SurfingMod() {
         KeyDown += OnKeyDown;
+        // OnKeyDown is what writes the data file while a menu is open, so the menus read it again
+        // after each press.
+        KeyDown += (sender, e) => shopLines = null;
         Tick += OnTick;
         // Tick runs every 2 ms here, so per-tick work in OnTick should stay cheap.
         Interval = 2;
