@@ -49,5 +49,13 @@ static class Play
     public static string[] Lines => File.ReadAllLines(Save);
     public static int Money => Game.Player.Money;
 
+    public static void Press(params GTA.Control[] controls)
+    {
+        foreach (GTA.Control control in controls)
+        {
+            Engine.Press(control);
+        }
+    }
+
     public static Prop[] Props(string model) => World.GetAllProps().Where(p => p.Model == new Model(model)).ToArray();
 }
