@@ -11,6 +11,15 @@ public partial class SurfingMod : Script
     /// The data file as the open menu last read it; null until the menu reads it again.
     /// </summary>
     string[] shopLines;
+    /// <summary>
+    /// A boost lasts boostDuration ms, then the cooldown bar fills for cooldownDuration ms.
+    /// </summary>
+    const int boostDuration = 3000, cooldownDuration = 5000;
+    /// <summary>
+    /// The top-speed modifier of the speed tier on line 11 (Speed1 to Speed4), given on getting on
+    /// and again after each boost.
+    /// </summary>
+    float tierSpeed;
 
     private void OnTick(object sender, EventArgs e)
     {
@@ -48,14 +57,89 @@ public partial class SurfingMod : Script
             }
         }
 
-        if (csActive || selActive || neonActive || perfActive || extraActive)
+        Ped player = Game.Player.Character;
+
+        // A wrecked board loses its upgrades unless the data file holds "Insurance". surfRoot is
+        // let go of afterwards, so this runs once a wreck.
+        if (surfRoot != null && surfRoot.Exists() && surfRoot.IsDead)
+        {
+            if (!File.ReadAllLines("scripts\\Surf_Data.ini").Contains("Insurance"))
+            {
+                RevokeUpgrades();
+            }
+            surfRoot = null;
+        }
+
+        bool riding = surfRoot != null && surfRoot.Exists() && Function.Call<bool>(Hash.IS_PED_SITTING_IN_VEHICLE, player, surfRoot);
+        if (riding && !surfSpawn)
+        {
+            // Getting on: a rider dressed as the player stands on the board in the player's place.
+            surfSpawn = true;
+            surfer = Function.Call<Ped>(Hash.CREATE_PED, 0, player.Model.Hash, surfRoot.Position.X, surfRoot.Position.Y, surfRoot.Position.Z, surfRoot.Heading, false, false);
+            CloneOutfit(player, surfer);
+            AnimEx();
+            player.Opacity = 0;
+            helpMsg = true;
+            string[] lines = File.ReadAllLines("scripts\\Surf_Data.ini");
+            tierSpeed = 25f * (Array.IndexOf(new[] { "Speed1", "Speed2", "Speed3", "Speed4" }, lines[11]) + 1);
+            Function.Call(Hash.MODIFY_VEHICLE_TOP_SPEED, surfRoot.Handle, tierSpeed);
+            Function.Call(Hash.SET_VEHICLE_RADIO_ENABLED, surfRoot.Handle, lines.Contains("Radio"));
+        }
+        else if (!riding && surfSpawn)
+        {
+            if (surfer != null && surfer.Exists())
+            {
+                surfer.Delete();
+            }
+            player.Opacity = 255;
+            surfSpawn = false;
+        }
+
+        // A boost ends after boostDuration: the tier's top speed and the standing pose come back,
+        // and the cooldown starts.
+        if (boosterActive && Game.GameTime - boostStartTime >= boostDuration)
+        {
+            boosterActive = false;
+            boosterOnCooldown = true;
+            cooldownStartTime = Game.GameTime;
+            if (surfRoot != null && surfRoot.Exists())
+            {
+                Function.Call(Hash.MODIFY_VEHICLE_TOP_SPEED, surfRoot.Handle, tierSpeed);
+            }
+            if (surfer != null && surfer.Exists())
+            {
+                AnimEx();
+            }
+        }
+        if (boosterOnCooldown)
+        {
+            float t = (Game.GameTime - cooldownStartTime) / (float)cooldownDuration;
+            if (t >= 1f)
+            {
+                boosterOnCooldown = false;
+            }
+            else
+            {
+                currentBarWidth = barStartWidth + (barEndWidth - barStartWidth) * t;
+                Function.Call(Hash.DRAW_RECT, barStartX + (barEndX - barStartX) * t, 0.985f, currentBarWidth, 0.008f, r, g, b, 255, false);
+            }
+        }
+
+        if (helpMsg && riding)
+        {
+            ShowHelpTxt("Press ~INPUT_CONTEXT~ while moving to boost. ~INPUT_VEH_DUCK~ hides this help.");
+        }
+        else if (csActive || selActive || neonActive || perfActive || extraActive)
         {
             ShowHelpTxt(MenuText());
         }
-        else if (Game.Player.Character.Position.DistanceTo(new Vector3(-1260.52f, -1433.78f, 4.35f)) < 5f)
+        else if (player.Position.DistanceTo(new Vector3(-1260.52f, -1433.78f, 4.35f)) < 5f)
         {
             ShowHelpTxt("Press ~INPUT_CONTEXT~ to browse the surf shop.");
         }
+
+        TrackEnemyGroup();
+        BlipAlpha();
     }
 
     /// <summary>

@@ -145,7 +145,10 @@ namespace GTA
             return vehicle != null;
         }
 
-        /// <summary>The player steps off beside the vehicle, 1.5 m from it.</summary>
+        /// <summary>
+        /// The player steps off 1.5 m beside the vehicle, at the height they got on from (in the
+        /// water, for a board).
+        /// </summary>
         public static void Leave()
         {
             Ped ped = Player.Character;
@@ -154,7 +157,7 @@ namespace GTA
             {
                 ped.CurrentVehicle = null;
                 ped.AttachedTo = null;
-                ped.Position = vehicle.Position + new Vector3(1.5f, 0f, 0f);
+                ped.Position = new Vector3(vehicle.Position.X + 1.5f, vehicle.Position.Y, ped.Position.Z);
                 Say($"player steps off #{vehicle.Handle}");
             }
             Frame();
