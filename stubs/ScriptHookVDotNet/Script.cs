@@ -41,7 +41,7 @@ namespace GTA
         internal static int GameTime, LastHandle;
         /// <summary>Time of day in game milliseconds; one game minute passes per 2000 ms of game time.</summary>
         internal static long ClockMs;
-        public static readonly Vector3 Start = new Vector3(-1266.00f, -1438.00f, 4.35f);
+        static readonly Vector3 start = new Vector3(-1266.00f, -1438.00f, 4.35f);
         public static Control? JustPressed { get; private set; }
         public static bool ScriptCamsRendering { get; internal set; }
         public static bool RadarShown { get; internal set; }
@@ -66,7 +66,7 @@ namespace GTA
             JustPressed = null;
             ScriptCamsRendering = false;
             RadarShown = true;
-            Ped character = new Ped(PedHash.Michael, Start, 200);
+            Ped character = new Ped(PedHash.Michael, start, 200);
             for (int i = 0; i < 12; i++)
             {
                 character.Drawable[i] = i % 4;

@@ -230,8 +230,6 @@ namespace GTA
         internal Prop(Model model, Vector3 position) : base(model, position, 1000)
         {
         }
-
-        public bool IsDynamic { get; internal set; }
     }
 
     public sealed class Blip
@@ -278,7 +276,7 @@ namespace GTA
         public static Vehicle[] GetAllVehicles() => Entities.OfType<Vehicle>().ToArray();
         public static Blip[] GetAllBlips() => Blips.ToArray();
 
-        public static Prop CreateProp(Model model, Vector3 position, bool dynamic, bool placeOnGround) => Add(new Prop(model, position) { IsDynamic = dynamic });
+        public static Prop CreateProp(Model model, Vector3 position, bool dynamic, bool placeOnGround) => Add(new Prop(model, position));
 
         public static Vehicle CreateVehicle(Model model, Vector3 position, float heading) => Add(new Vehicle(model, position) { Heading = heading });
 
