@@ -1734,28 +1734,28 @@ public partial class SurfingMod : Script
             }
 
             //Resender CS
-            if (opt1 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Coral"))
+            else if (opt1 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Coral"))
             {
                 opt1sel = true;
                 menuLines[1] = "Coral";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
                 Cutscene2();
             }
-            if (opt2 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Shark_Gill"))
+            else if (opt2 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Shark_Gill"))
             {
                 opt2sel = true;
                 menuLines[1] = "Shark_Gill";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
                 Cutscene2();
             }
-            if (opt3 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Sunset_Ray"))
+            else if (opt3 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Sunset_Ray"))
             {
                 opt3sel = true;
                 menuLines[1] = "Sunset_Ray";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
                 Cutscene2();
             }
-            if (opt4 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Sea_Drifter"))
+            else if (opt4 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Sea_Drifter"))
             {
                 opt4sel = true;
                 menuLines[1] = "Sea_Drifter";
@@ -1764,7 +1764,7 @@ public partial class SurfingMod : Script
             }
             // The owned Lifeguard board is re-selected without a cutscene, matching the purchase
             // path.
-            if (opt5 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Lifeguard"))
+            else if (opt5 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept) && menuLines.Contains("Lifeguard"))
             {
                 opt5sel = true;
                 menuLines[1] = "Lifeguard";

@@ -45,6 +45,7 @@ public class ShopTests
         Assert.Equal("Shark_Gill", Play.Lines[1]);
         Assert.Equal("SurfIntro", Play.Lines[14]);
         Assert.Equal(20000 - 650, Play.Money);
+        Assert.Single(Play.Props("h4_prop_battle_lights_tube_l_b"));
         Assert.StartsWith("Upgrades: Neon", Screen.HelpText);
     }
 
