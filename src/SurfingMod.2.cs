@@ -849,6 +849,9 @@ public partial class SurfingMod : Script
 
         }
 
+        // An extra is bought only when the extras menu was open before this press, not when this
+        // press opens it.
+        bool extrasOpen = extraActive;
         if (selActive)
         {
             // This is the four-entry selection cursor, moved at most one step per press.
@@ -1367,7 +1370,7 @@ public partial class SurfingMod : Script
         }
 
         // This is the extras cursor over three rows.
-        if (extraActive)
+        if (extrasOpen)
         {
             String[] extraLines = File.ReadAllLines("scripts\\Surf_Data.ini");
             if (extra1 && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendDown))

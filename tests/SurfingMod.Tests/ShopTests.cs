@@ -115,11 +115,10 @@ public class ShopTests
     {
         OpenUpgrades();
         Press(FrontendDown, FrontendDown, FrontendEndscreenAccept);
-        Assert.StartsWith("Insurance: owned", Screen.HelpText);
-        Press(FrontendDown);
-        Assert.StartsWith("GPS: $100", Screen.HelpText);
+        Assert.StartsWith("Insurance: free", Screen.HelpText);
+        Assert.Equal("Extra1", Play.Lines[12]);
 
-        Press(FrontendEndscreenAccept, FrontendDown, FrontendEndscreenAccept);
+        Press(FrontendEndscreenAccept, FrontendDown, FrontendEndscreenAccept, FrontendDown, FrontendEndscreenAccept);
 
         Assert.Equal(new[] { "Insurance", "GPS", "Radio" }, new[] { Play.Lines[12], Play.Lines[13], Play.Lines[15] });
         Assert.Equal(20000 - 100 - 220, Play.Money);
