@@ -45,7 +45,7 @@ public partial class SurfingMod : Script
 
             // If a board already exists, a redeploy costs 25. Every invisible Seashark is deleted,
             // together with any props and peds within 5 units of it, which removes the old board,
-            // its lights and any ped riding it.
+            // its lights and any ped riding it, but not the player.
             if (pSurfboard != null && pSurfboard.Exists())
             {
                 Game.Player.Money -= 25;
@@ -62,7 +62,7 @@ public partial class SurfingMod : Script
                         }
                         foreach (Ped allPed in World.GetAllPeds())
                         {
-                            if (allPed.Position.DistanceTo(allVehicle.Position) < 5f)
+                            if (allPed.Position.DistanceTo(allVehicle.Position) < 5f && allPed != Game.Player.Character)
                             {
                                 allPed.Delete();
                             }

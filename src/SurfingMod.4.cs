@@ -236,9 +236,8 @@ public partial class SurfingMod : Script
 
             if (p1.DistanceTo(new Vector3(-1260.52f, -1433.78f, 4.35f)) < 5) { p.Delete(); }
 
-            // Any ped within 5 m of the player is deleted as well; the player's own character lies
-            // within that radius too.
-            if (p.Position.DistanceTo(Game.Player.Character.Position) < 5) { p.Delete(); }
+            // Any other ped within 5 m of the player is deleted as well.
+            if (p.Position.DistanceTo(Game.Player.Character.Position) < 5 && p != Game.Player.Character) { p.Delete(); }
         }
         foreach (var p in World.GetAllProps())
         {
@@ -250,8 +249,9 @@ public partial class SurfingMod : Script
         }
         foreach (var v in World.GetAllVehicles())
         {
-            // Seasharks with zero opacity count as this mod's hidden vehicles; props and peds
-            // within 5 m of each one are deleted first, while its position can still be read.
+            // Seasharks with zero opacity count as this mod's hidden vehicles; props and peds other
+            // than the player within 5 m of each one are deleted first, while its position can
+            // still be read.
             if (v.Model == VehicleHash.Seashark && v.Opacity == 0)
             {
                 foreach (var p in World.GetAllProps())
@@ -262,7 +262,7 @@ public partial class SurfingMod : Script
                 foreach (var p in World.GetAllPeds())
                 {
                     Vector3 p1 = p.Position;
-                    if (p1.DistanceTo(v.Position) < 5) { p.Delete(); }
+                    if (p1.DistanceTo(v.Position) < 5 && p != Game.Player.Character) { p.Delete(); }
                 }
                 v.Delete();
             }

@@ -169,10 +169,9 @@ namespace GTA
 
         public bool Exists() => !deleted;
 
-        /// <summary>As in the game, the player's own ped is never deleted.</summary>
         public void Delete()
         {
-            if (deleted || this == Engine.Player.Character)
+            if (deleted)
             {
                 return;
             }

@@ -51,6 +51,7 @@ public class RideTests
         Assert.False(old.Exists() || oldBoard.Exists() || oldLights.Exists());
         Assert.Single(World.GetAllVehicles());
         Assert.NotSame(oldBoard, Board);
+        Assert.True(Game.Player.Character.Exists());
     }
 
     [Fact]

@@ -46,6 +46,7 @@ public class StartUpTests
     {
         Play.NewGame();
         Game.Player.Character.Opacity = 0;
+        Game.Player.Character.Position = Play.Sea;
         Function.Call<int>(Hash.CREATE_CAM, "DEFAULT_SPLINE_CAMERA", true);
         Function.Call(Hash.RENDER_SCRIPT_CAMS, true, false, 0, true, false, 0);
         Blip oldStore = World.CreateBlip(Play.Counter);
