@@ -337,7 +337,7 @@ public partial class SurfingMod : Script
 
         Function.Call(Hash.SET_PED_ACCURACY, ped, accuracy);
 
-        Function.Call(Hash.SET_PED_FIRING_PATTERN, ped, fireRate);
+        Function.Call(Hash.SET_PED_FIRING_PATTERN, ped, Function.Call<int>(Hash.GET_HASH_KEY, fireRate));
 
         if (!string.IsNullOrEmpty(relationshipGroup))
         {
