@@ -94,7 +94,8 @@ public partial class SurfingMod : Script
 
                             pSurfboard = SpawnProp(board.Value, vector, rotation, false, true, 255);
                             // An invisible Seashark is the ridable vehicle and the board prop
-                            // rides on it. Opacity 0 is also how line 47 recognises it later.
+                            // rides on it. Opacity 0 is also how the redeploy sweep recognises it
+                            // later.
                             surfRoot = SpawnVehicle("seashark", vector, heading, 0, 74, 0, 74, 0, -1, "SURF3R");
                             surfRoot.Opacity = 0;
                             // The Seashark is given a different vehicle audio object than its own.
@@ -893,8 +894,8 @@ public partial class SurfingMod : Script
                 mod2 = false;
                 neonActive = true;
                 selActive = false;
-                // The evening clock shows the lights. Minute 16 is also what the purchase guard at
-                // line 1089 checks.
+                // The evening clock shows the lights. Minute 16 is also what the neon row 1
+                // purchase guard checks.
                 Function.Call(Hash.SET_CLOCK_TIME, 20, 16, 45);
                 // The glowsticks for neon row 1 are spawned as soon as the menu opens, as the
                 // first preview.
@@ -1160,7 +1161,7 @@ public partial class SurfingMod : Script
                 // The data file is read by fixed position: line 1 is the board, lines 2 to 10 are
                 // neon rows 1 to 9, 11 is speed, 12 and 13 are extras, 14 is the intro flag and 15
                 // is the third extra. The file must have at least 16 lines or these writes throw
-                // IndexOutOfRangeException. A "B" suffix marks a bought item, and line 96 onward
+                // IndexOutOfRangeException. A "B" suffix marks a bought item, and the deploy code
                 // looks for exactly these strings.
                 surfLines[2] = "Neon1B";
                 File.WriteAllLines("scripts\\Surf_Data.ini", surfLines);
@@ -1181,8 +1182,8 @@ public partial class SurfingMod : Script
             else if (lit4 && !lit4sel && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept))
             {
                 // Neon rows 4 and 5 share one fitting, so buying one writes the other back to its
-                // unbought name. The spawn code at lines 124 and 134 would otherwise attach both
-                // sets to the same mounting points.
+                // unbought name. The deploy code would otherwise attach both sets to the same
+                // mounting points.
                 surfLines[5] = "Neon4B";
                 surfLines[6] = "Neon5";
                 File.WriteAllLines("scripts\\Surf_Data.ini", surfLines);
@@ -1198,8 +1199,7 @@ public partial class SurfingMod : Script
             }
             else if (lit6 && !lit6sel && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept))
             {
-                // Rows 6 and 7 are exclusive in the same way; both attach at the same offsets
-                // (lines 150 and 160).
+                // Rows 6 and 7 are exclusive in the same way; both attach at the same offsets.
                 surfLines[7] = "Neon6B";
                 surfLines[8] = "Neon7";
                 File.WriteAllLines("scripts\\Surf_Data.ini", surfLines);
@@ -1215,8 +1215,7 @@ public partial class SurfingMod : Script
             }
             else if (lit8 && !lit8sel && Function.Call<bool>(Hash.IS_CONTROL_JUST_PRESSED, 0, (int)GTA.Control.FrontendEndscreenAccept))
             {
-                // Rows 8 and 9 are exclusive; both attach at the same single offset (lines 169 and
-                // 177).
+                // Rows 8 and 9 are exclusive; both attach at the same single offset.
                 surfLines[9] = "Neon8B";
                 surfLines[10] = "Neon9";
                 File.WriteAllLines("scripts\\Surf_Data.ini", surfLines);
