@@ -30,15 +30,15 @@ public partial class SurfingMod : Script
 
             // This clears the workshop props around the shop counter. The second area only removes
             // props below 200 health, which leaves other nearby props alone.
-            foreach (Prop allProp in World.GetAllProps())
+            foreach (Prop prop in World.GetAllProps())
             {
-                if (allProp.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                 {
-                    allProp.Delete();
+                    prop.Delete();
                 }
-                if (allProp.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp.Health < 200)
+                if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                 {
-                    allProp.Delete();
+                    prop.Delete();
                 }
             }
 
@@ -49,25 +49,25 @@ public partial class SurfingMod : Script
             if (pSurfboard != null && pSurfboard.Exists())
             {
                 Game.Player.Money -= 25;
-                foreach (Vehicle allVehicle in World.GetAllVehicles())
+                foreach (Vehicle vehicle in World.GetAllVehicles())
                 {
-                    if (allVehicle.Model == VehicleHash.Seashark && allVehicle.Opacity == 0)
+                    if (vehicle.Model == VehicleHash.Seashark && vehicle.Opacity == 0)
                     {
-                        foreach (Prop allProp3 in World.GetAllProps())
+                        foreach (Prop prop in World.GetAllProps())
                         {
-                            if (allProp3.Position.DistanceTo(allVehicle.Position) < 5f)
+                            if (prop.Position.DistanceTo(vehicle.Position) < 5f)
                             {
-                                allProp3.Delete();
+                                prop.Delete();
                             }
                         }
-                        foreach (Ped allPed in World.GetAllPeds())
+                        foreach (Ped ped in World.GetAllPeds())
                         {
-                            if (allPed.Position.DistanceTo(allVehicle.Position) < 5f && allPed != Game.Player.Character)
+                            if (ped.Position.DistanceTo(vehicle.Position) < 5f && ped != Game.Player.Character)
                             {
-                                allPed.Delete();
+                                ped.Delete();
                             }
                         }
-                        allVehicle.Delete();
+                        vehicle.Delete();
                     }
                 }
             }
@@ -76,156 +76,152 @@ public partial class SurfingMod : Script
             // The first board name from the dictionary that appears in the data file is spawned,
             // and the break at the end stops after one board. With several names in the file,
             // dictionary order decides which one wins.
-            using (Dictionary<string, string>.Enumerator enumerator11 = boardDictionary.GetEnumerator())
+            foreach (KeyValuePair<string, string> board in boardDictionary)
             {
-                while (enumerator11.MoveNext())
+                if (File.Exists("scripts\\Surf_Data.ini"))
                 {
-                    KeyValuePair<string, string> board = enumerator11.Current;
-                    if (File.Exists("scripts\\Surf_Data.ini"))
+                    String[] surfLines = File.ReadAllLines("scripts\\Surf_Data.ini");
+                    if (surfLines.Contains(board.Key))
                     {
-                        String[] surfLines = File.ReadAllLines("scripts\\Surf_Data.ini");
-                        if (surfLines.Contains(board.Key))
+                        // The spawn point is 3 units in front of the player and 0.7 units up.
+                        // For example, at the origin facing +Y it gives (0, 3, 0.7).
+                        Vector3 vector = Game.Player.Character.Position + new Vector3(0f, 0f, 0.7f) + Game.Player.Character.ForwardVector * 3f;
+                        float heading = Game.Player.Character.Heading;
+                        Vector3 rotation = new Vector3(0f, 0f, 0f);
+
+                        pSurfboard = SpawnProp(board.Value, vector, rotation, false, true, 255);
+                        // An invisible Seashark is the ridable vehicle and the board prop
+                        // rides on it. Opacity 0 is also how the redeploy sweep recognises it
+                        // later.
+                        surfRoot = SpawnVehicle("seashark", vector, heading, 0, 74, 0, 74, 0, -1, "SURF3R");
+                        surfRoot.Opacity = 0;
+                        // The Seashark is given a different vehicle audio object than its own.
+                        Function.Call(Hash.FORCE_USE_AUDIO_GAME_OBJECT, surfRoot.Handle, "MARQUIS");
+                        int index = Function.Call<int>(Hash.GET_ENTITY_BONE_INDEX_BY_NAME, surfRoot.Handle, "bodyshell");
+                        // The Lifeguard model needs a different offset and rotation on the
+                        // bodyshell bone than the other four boards.
+                        if (surfLines.Contains("Lifeguard") == false)
                         {
-                            // The spawn point is 3 units in front of the player and 0.7 units up.
-                            // For example, at the origin facing +Y it gives (0, 3, 0.7).
-                            Vector3 vector = Game.Player.Character.Position + new Vector3(0f, 0f, 0.7f) + Game.Player.Character.ForwardVector * 3f;
-                            float heading = Game.Player.Character.Heading;
-                            Vector3 rotation = new Vector3(0f, 0f, 0f);
-
-                            pSurfboard = SpawnProp(board.Value, vector, rotation, false, true, 255);
-                            // An invisible Seashark is the ridable vehicle and the board prop
-                            // rides on it. Opacity 0 is also how the redeploy sweep recognises it
-                            // later.
-                            surfRoot = SpawnVehicle("seashark", vector, heading, 0, 74, 0, 74, 0, -1, "SURF3R");
-                            surfRoot.Opacity = 0;
-                            // The Seashark is given a different vehicle audio object than its own.
-                            Function.Call(Hash.FORCE_USE_AUDIO_GAME_OBJECT, surfRoot.Handle, "MARQUIS");
-                            int index = Function.Call<int>(Hash.GET_ENTITY_BONE_INDEX_BY_NAME, surfRoot.Handle, "bodyshell");
-                            // The Lifeguard model needs a different offset and rotation on the
-                            // bodyshell bone than the other four boards.
-                            if (surfLines.Contains("Lifeguard") == false)
-                            {
-                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, pSurfboard.Handle, surfRoot.Handle, index, 0f, 0f, -0.01f, -97f, -106f, -102f, false, false, false, false, 2, true);
-                            }
-                            if (surfLines.Contains("Lifeguard") == true)
-                            {
-                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, pSurfboard.Handle, surfRoot.Handle, index, 0f, 0f, 0.06f, 0f, 2f, 0f, false, false, false, false, 2, true);
-                            }
-                            // Each bought neon row ("NeonNB") adds lights attached to the board.
-                            // They spawn at the workshop first; once attached, only the offsets
-                            // matter.
-                            if (surfLines.Contains("Neon1B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade1a = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    upgrade1b = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade1a.Handle, pSurfboard.Handle, 0, 0.002f, -0.007f, -0.78f, -4.25f, 0f, 0f, false, false, false, false, 2, true);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade1b.Handle, pSurfboard.Handle, 0, 0f, 0.006f, 0.78f, 2.55f, 180f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon2B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade2a = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    upgrade2b = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade2a.Handle, pSurfboard.Handle, 0, 0.168f, 0.026f, -0.038f, 0f, 0f, 0f, false, false, false, false, 2, true);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade2b.Handle, pSurfboard.Handle, 0, -0.163f, 0.025f, -0.04f, 0f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon3B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade3 = SpawnProp("h4_prop_battle_lights_tube_l_b", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade3.Handle, pSurfboard.Handle, 0, 0f, 0f, 0.02f, 0.47f, 0f, 180f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon4B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade4a = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    upgrade4b = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade4a.Handle, pSurfboard.Handle, 0, 0.001f, -0.022f, 0.809f, 96f, -1f, 0f, false, false, false, false, 2, true);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade4b.Handle, pSurfboard.Handle, 0, 0.003f, -0.0325f, -0.79f, 86f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon5B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade5a = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    upgrade5b = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade5a.Handle, pSurfboard.Handle, 0, 0.001f, -0.022f, 0.809f, 96f, -1f, 0f, false, false, false, false, 2, true);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade5b.Handle, pSurfboard.Handle, 0, 0.003f, -0.0325f, -0.79f, 86f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon6B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade6a = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    upgrade6b = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade6a.Handle, pSurfboard.Handle, 0, -0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade6b.Handle, pSurfboard.Handle, 0, 0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon7B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade7a = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    upgrade7b = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade7a.Handle, pSurfboard.Handle, 0, -0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade7b.Handle, pSurfboard.Handle, 0, 0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            if (surfLines.Contains("Neon8B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade8 = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade8.Handle, pSurfboard.Handle, 0, 0.001f, 0.010f, -0.026f, 90f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-                            // Row 9 is skipped while lit9sel is set, unlike the other rows.
-                            if (!lit9sel && surfLines.Contains("Neon9B"))
-                            {
-                                if (pSurfboard != null && pSurfboard.Exists())
-                                {
-                                    upgrade9 = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
-                                    Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade9.Handle, pSurfboard.Handle, 0, 0.001f, 0.010f, -0.026f, 90f, 0f, 0f, false, false, false, false, 2, true);
-                                }
-                            }
-
-                            // The map marker is only added when the GPS extra has been bought. It
-                            // is attached to the invisible vehicle, so it follows the ride.
-                            if (surfLines.Contains("GPS"))
-                            {
-                                Blip blip = surfRoot.AddBlip();
-                                blip.Sprite = (BlipSprite)548;
-                                blip.Name = "Surfboard";
-                                blip.Scale = 1.02f;
-                                blip.IsShortRange = false;
-                                // The marker colour follows the current protagonist. Any other
-                                // model keeps the default colour.
-                                if (Game.Player.Character.Model == PedHash.Michael)
-                                {
-                                    blip.Color = (BlipColor)26; // Blue
-                                }
-                                if (Game.Player.Character.Model == PedHash.Franklin)
-                                {
-                                    blip.Color = (BlipColor)69; // Green
-                                }
-                                if (Game.Player.Character.Model == PedHash.Trevor)
-                                {
-                                    blip.Color = (BlipColor)44;  // Orange
-                                }
-                            }
-                            break;
+                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, pSurfboard.Handle, surfRoot.Handle, index, 0f, 0f, -0.01f, -97f, -106f, -102f, false, false, false, false, 2, true);
                         }
+                        if (surfLines.Contains("Lifeguard") == true)
+                        {
+                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, pSurfboard.Handle, surfRoot.Handle, index, 0f, 0f, 0.06f, 0f, 2f, 0f, false, false, false, false, 2, true);
+                        }
+                        // Each bought neon row ("NeonNB") adds lights attached to the board.
+                        // They spawn at the workshop first; once attached, only the offsets
+                        // matter.
+                        if (surfLines.Contains("Neon1B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade1a = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                upgrade1b = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade1a.Handle, pSurfboard.Handle, 0, 0.002f, -0.007f, -0.78f, -4.25f, 0f, 0f, false, false, false, false, 2, true);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade1b.Handle, pSurfboard.Handle, 0, 0f, 0.006f, 0.78f, 2.55f, 180f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon2B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade2a = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                upgrade2b = SpawnProp("ba_prop_battle_glowstick_01", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade2a.Handle, pSurfboard.Handle, 0, 0.168f, 0.026f, -0.038f, 0f, 0f, 0f, false, false, false, false, 2, true);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade2b.Handle, pSurfboard.Handle, 0, -0.163f, 0.025f, -0.04f, 0f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon3B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade3 = SpawnProp("h4_prop_battle_lights_tube_l_b", new Vector3(-1247.88f, -1431.83f, 2.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade3.Handle, pSurfboard.Handle, 0, 0f, 0f, 0.02f, 0.47f, 0f, 180f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon4B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade4a = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                upgrade4b = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade4a.Handle, pSurfboard.Handle, 0, 0.001f, -0.022f, 0.809f, 96f, -1f, 0f, false, false, false, false, 2, true);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade4b.Handle, pSurfboard.Handle, 0, 0.003f, -0.0325f, -0.79f, 86f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon5B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade5a = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                upgrade5b = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade5a.Handle, pSurfboard.Handle, 0, 0.001f, -0.022f, 0.809f, 96f, -1f, 0f, false, false, false, false, 2, true);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade5b.Handle, pSurfboard.Handle, 0, 0.003f, -0.0325f, -0.79f, 86f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon6B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade6a = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                upgrade6b = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade6a.Handle, pSurfboard.Handle, 0, -0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade6b.Handle, pSurfboard.Handle, 0, 0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon7B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade7a = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                upgrade7b = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade7a.Handle, pSurfboard.Handle, 0, -0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade7b.Handle, pSurfboard.Handle, 0, 0.16f, -0.02f, -0.03f, 90f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        if (surfLines.Contains("Neon8B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade8 = SpawnProp("h4_prop_battle_lights_floorred", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade8.Handle, pSurfboard.Handle, 0, 0.001f, 0.010f, -0.026f, 90f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+                        // Row 9 is skipped while lit9sel is set, unlike the other rows.
+                        if (!lit9sel && surfLines.Contains("Neon9B"))
+                        {
+                            if (pSurfboard != null && pSurfboard.Exists())
+                            {
+                                upgrade9 = SpawnProp("h4_prop_battle_lights_floorblue", new Vector3(-1247.88f, -1431.83f, -10.48f), new Vector3(0f, 0f, -69.38f), false, true, 255);
+                                Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, upgrade9.Handle, pSurfboard.Handle, 0, 0.001f, 0.010f, -0.026f, 90f, 0f, 0f, false, false, false, false, 2, true);
+                            }
+                        }
+
+                        // The map marker is only added when the GPS extra has been bought. It
+                        // is attached to the invisible vehicle, so it follows the ride.
+                        if (surfLines.Contains("GPS"))
+                        {
+                            Blip blip = surfRoot.AddBlip();
+                            blip.Sprite = (BlipSprite)548;
+                            blip.Name = "Surfboard";
+                            blip.Scale = 1.02f;
+                            blip.IsShortRange = false;
+                            // The marker colour follows the current protagonist. Any other
+                            // model keeps the default colour.
+                            if (Game.Player.Character.Model == PedHash.Michael)
+                            {
+                                blip.Color = (BlipColor)26; // Blue
+                            }
+                            if (Game.Player.Character.Model == PedHash.Franklin)
+                            {
+                                blip.Color = (BlipColor)69; // Green
+                            }
+                            if (Game.Player.Character.Model == PedHash.Trevor)
+                            {
+                                blip.Color = (BlipColor)44;  // Orange
+                            }
+                        }
+                        break;
                     }
                 }
             }
@@ -403,15 +399,15 @@ public partial class SurfingMod : Script
             opt4 = false;
             opt5 = false;
             Function.Call(Hash.DISPLAY_RADAR, true);
-            foreach (Prop allProp2 in World.GetAllProps())
+            foreach (Prop prop in World.GetAllProps())
             {
-                if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
-                if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
             }
 
@@ -440,15 +436,15 @@ public partial class SurfingMod : Script
             opt4 = false;
             opt5 = false;
             Function.Call(Hash.DISPLAY_RADAR, true);
-            foreach (Prop allProp2 in World.GetAllProps())
+            foreach (Prop prop in World.GetAllProps())
             {
-                if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
-                if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
             }
 
@@ -515,15 +511,15 @@ public partial class SurfingMod : Script
             mod3 = false;
             mod4 = false;
             Function.Call(Hash.DISPLAY_RADAR, true);
-            foreach (Prop allProp2 in World.GetAllProps())
+            foreach (Prop prop in World.GetAllProps())
             {
-                if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
-                if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
             }
             if (board6 != null && board6.Exists())
@@ -597,15 +593,15 @@ public partial class SurfingMod : Script
             mod3 = false;
             mod4 = false;
             Function.Call(Hash.DISPLAY_RADAR, true);
-            foreach (Prop allProp2 in World.GetAllProps())
+            foreach (Prop prop in World.GetAllProps())
             {
-                if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
-                if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                 {
-                    allProp2.Delete();
+                    prop.Delete();
                 }
             }
             if (board6 != null && board6.Exists())
@@ -946,15 +942,15 @@ public partial class SurfingMod : Script
                 mod3 = false;
                 mod4 = false;
                 Function.Call(Hash.DISPLAY_RADAR, true);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
@@ -1442,15 +1438,15 @@ public partial class SurfingMod : Script
                 menuLines[13] = "Extra2";
                 menuLines[15] = "Extra3";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
@@ -1491,15 +1487,15 @@ public partial class SurfingMod : Script
                 menuLines[13] = "Extra2";
                 menuLines[15] = "Extra3";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
@@ -1537,15 +1533,15 @@ public partial class SurfingMod : Script
                 menuLines[13] = "Extra2";
                 menuLines[15] = "Extra3";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
@@ -1583,15 +1579,15 @@ public partial class SurfingMod : Script
                 menuLines[13] = "Extra2";
                 menuLines[15] = "Extra3";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
@@ -1629,15 +1625,15 @@ public partial class SurfingMod : Script
                 menuLines[13] = "Extra2";
                 menuLines[15] = "Extra3";
                 File.WriteAllLines("scripts\\Surf_Data.ini", menuLines);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
@@ -1697,15 +1693,15 @@ public partial class SurfingMod : Script
                 opt4 = false;
                 opt5 = false;
                 Function.Call(Hash.DISPLAY_RADAR, true);
-                foreach (Prop allProp2 in World.GetAllProps())
+                foreach (Prop prop in World.GetAllProps())
                 {
-                    if (allProp2.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
+                    if (prop.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7f)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
-                    if (allProp2.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && allProp2.Health < 200)
+                    if (prop.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5f && prop.Health < 200)
                     {
-                        allProp2.Delete();
+                        prop.Delete();
                     }
                 }
 
