@@ -168,15 +168,15 @@ public partial class SurfingMod : Script
 
     public void ShowSubtitle(string message)
     {
-        var SlicedStrings = ToSlicedStrings(message);
+        var slicedStrings = ToSlicedStrings(message);
 
         // Every text command in this file uses the same label and fills it with one substring per
         // slice, which keeps each component within the 99-byte default of ToSlicedStrings.
         Function.Call(Hash.BEGIN_TEXT_COMMAND_PRINT, "CELL_EMAIL_BCON");
 
-        foreach (string strshow in SlicedStrings)
+        foreach (string slice in slicedStrings)
         {
-            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, strshow);
+            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, slice);
         }
 
         // Shown for 100000 ms unless another print replaces it.
@@ -232,18 +232,14 @@ public partial class SurfingMod : Script
         }
         foreach (var p in World.GetAllPeds())
         {
-            Vector3 p1 = p.Position;
-
-            if (p1.DistanceTo(new Vector3(-1260.52f, -1433.78f, 4.35f)) < 5) { p.Delete(); }
+            if (p.Position.DistanceTo(new Vector3(-1260.52f, -1433.78f, 4.35f)) < 5) { p.Delete(); }
 
             // Any other ped within 5 m of the player is deleted as well.
             if (p.Position.DistanceTo(Game.Player.Character.Position) < 5 && p != Game.Player.Character) { p.Delete(); }
         }
         foreach (var p in World.GetAllProps())
         {
-            Vector3 p1 = p.Position;
-
-            if (p1.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7) { p.Delete(); }
+            if (p.Position.DistanceTo(new Vector3(-1249.52f, -1431.98f, 4.35f)) < 7) { p.Delete(); }
             // Props near this spot are deleted only when their health is below 200.
             if (p.Position.DistanceTo(new Vector3(-1258.73f, -1440.30f, 4.38f)) < 5 && p.Health < 200) { p.Delete(); }
         }
@@ -256,13 +252,11 @@ public partial class SurfingMod : Script
             {
                 foreach (var p in World.GetAllProps())
                 {
-                    Vector3 p1 = p.Position;
-                    if (p1.DistanceTo(v.Position) < 5) { p.Delete(); }
+                    if (p.Position.DistanceTo(v.Position) < 5) { p.Delete(); }
                 }
                 foreach (var p in World.GetAllPeds())
                 {
-                    Vector3 p1 = p.Position;
-                    if (p1.DistanceTo(v.Position) < 5 && p != Game.Player.Character) { p.Delete(); }
+                    if (p.Position.DistanceTo(v.Position) < 5 && p != Game.Player.Character) { p.Delete(); }
                 }
                 v.Delete();
             }
@@ -273,13 +267,13 @@ public partial class SurfingMod : Script
 
     public void ShowLongFeedMessage(string message, string title, string sender)
     {
-        var SlicedStrings = ToSlicedStrings(message);
+        var slicedStrings = ToSlicedStrings(message);
 
         Function.Call(Hash.BEGIN_TEXT_COMMAND_THEFEED_POST, "CELL_EMAIL_BCON");
 
-        foreach (string strshow in SlicedStrings)
+        foreach (string slice in slicedStrings)
         {
-            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, strshow);
+            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, slice);
         }
 
         Function.Call<int>(Hash.END_TEXT_COMMAND_THEFEED_POST_MESSAGETEXT, "CHAR_BOATSITE", "CHAR_BOATSITE", true, 2, title, sender);
@@ -287,13 +281,13 @@ public partial class SurfingMod : Script
 
     public void ShowHelpTxt(string message)
     {
-        var SlicedStrings = ToSlicedStrings(message);
+        var slicedStrings = ToSlicedStrings(message);
 
         Function.Call(Hash.BEGIN_TEXT_COMMAND_DISPLAY_HELP, "CELL_EMAIL_BCON");
 
-        foreach (string strshow in SlicedStrings)
+        foreach (string slice in slicedStrings)
         {
-            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, strshow);
+            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, slice);
         }
 
         Function.Call(Hash.END_TEXT_COMMAND_DISPLAY_HELP, 0, false, true, -1);
