@@ -97,7 +97,7 @@ public partial class SurfingMod : Script
         Function.Call(Hash.SET_CAM_ACTIVE, splineCam2, true);
         Function.Call(Hash.RENDER_SCRIPT_CAMS, true, false, 0, true, false, 0);
 
-        Dictionary<string, string> boardHashes = new Dictionary<string, string>
+        Dictionary<string, string> boardDictionary = new Dictionary<string, string>
         {
             { "Coral", "prop_surf_board_ldn_02" },
             { "Shark_Gill", "prop_surf_board_ldn_01" },
@@ -106,14 +106,14 @@ public partial class SurfingMod : Script
             { "Lifeguard", "prop_beach_lg_surf"}
         };
 
-        Vector3 position0;
-        Vector3 rotation0;
+        Vector3 position;
+        Vector3 rotation;
 
         if (System.IO.File.Exists("scripts\\Surf_Data.ini"))
         {
             string[] lines = System.IO.File.ReadAllLines("scripts\\Surf_Data.ini");
 
-            foreach (var board in boardHashes)
+            foreach (var board in boardDictionary)
             {
                 // Matching is against whole lines, so a line must equal the key exactly, with no
                 // spaces or other text around it. Only the first key found in enumeration order
@@ -122,9 +122,9 @@ public partial class SurfingMod : Script
                 {
                     // The Lifeguard board sits 0.41 higher (5.05 against 4.64) and is rolled 90
                     // degrees on X, where the others only turn about Z.
-                    position0 = board.Key == "Lifeguard" ? new Vector3(-1249.05f, -1431.55f, 5.05f) : new Vector3(-1249.05f, -1431.55f, 4.64f);
-                    rotation0 = board.Key == "Lifeguard" ? new Vector3(90.00f, -55.98f, 0.00f) : new Vector3(0.0f, 0.0f, -52.70f);
-                    surfboard = SpawnProp(board.Value, position0, rotation0, isNetwork: false, isDynamic: true, alpha: 255, maxHealth: 1000);
+                    position = board.Key == "Lifeguard" ? new Vector3(-1249.05f, -1431.55f, 5.05f) : new Vector3(-1249.05f, -1431.55f, 4.64f);
+                    rotation = board.Key == "Lifeguard" ? new Vector3(90.00f, -55.98f, 0.00f) : new Vector3(0.0f, 0.0f, -52.70f);
+                    surfboard = SpawnProp(board.Value, position, rotation, isNetwork: false, isDynamic: true, alpha: 255, maxHealth: 1000);
 
                     // The glowsticks attach only when the file holds a line that is exactly
                     // "Neon1B". RevokeUpgrades rewrites that slot to "Neon1", which turns this
@@ -182,7 +182,7 @@ public partial class SurfingMod : Script
         Function.Call(Hash.SET_CAM_ACTIVE, splineCam2, true);
         Function.Call(Hash.RENDER_SCRIPT_CAMS, true, false, 0, true, false, 0);
 
-        Dictionary<string, string> boardHashes = new Dictionary<string, string>
+        Dictionary<string, string> boardDictionary = new Dictionary<string, string>
         {
             { "Coral", "prop_surf_board_ldn_02" },
             { "Shark_Gill", "prop_surf_board_ldn_01" },
@@ -191,20 +191,20 @@ public partial class SurfingMod : Script
             { "Lifeguard", "prop_beach_lg_surf"}
         };
 
-        Vector3 position0;
-        Vector3 rotation0;
+        Vector3 position;
+        Vector3 rotation;
 
         if (System.IO.File.Exists("scripts\\Surf_Data.ini"))
         {
             string[] lines = System.IO.File.ReadAllLines("scripts\\Surf_Data.ini");
 
-            foreach (var board in boardHashes)
+            foreach (var board in boardDictionary)
             {
                 if (lines.Contains(board.Key))
                 {
-                    position0 = board.Key == "Lifeguard" ? new Vector3(-1249.05f, -1431.55f, 5.05f) : new Vector3(-1249.05f, -1431.55f, 4.64f);
-                    rotation0 = board.Key == "Lifeguard" ? new Vector3(90.00f, -55.98f, 0.00f) : new Vector3(0.0f, 0.0f, -52.70f);
-                    surfboard = SpawnProp(board.Value, position0, rotation0, isNetwork: false, isDynamic: true, alpha: 255, maxHealth: 1000);
+                    position = board.Key == "Lifeguard" ? new Vector3(-1249.05f, -1431.55f, 5.05f) : new Vector3(-1249.05f, -1431.55f, 4.64f);
+                    rotation = board.Key == "Lifeguard" ? new Vector3(90.00f, -55.98f, 0.00f) : new Vector3(0.0f, 0.0f, -52.70f);
+                    surfboard = SpawnProp(board.Value, position, rotation, isNetwork: false, isDynamic: true, alpha: 255, maxHealth: 1000);
                     break;
                 }
             }

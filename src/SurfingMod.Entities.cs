@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 public partial class SurfingMod : Script
 {
-    private GTA.Vehicle SpawnVehicle(string modelName, Vector3 position, float heading, int col1type, int col1, int prl, int col2type, int col2, int livery, string license = "FMP")
+    private Vehicle SpawnVehicle(string modelName, Vector3 position, float heading, int col1type, int col1, int prl, int col2type, int col2, int livery, string license = "FMP")
         {
         Model model = new Model(modelName);
 
