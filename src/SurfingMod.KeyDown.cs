@@ -100,11 +100,11 @@ public partial class SurfingMod : Script
                         int index = Function.Call<int>(Hash.GET_ENTITY_BONE_INDEX_BY_NAME, surfRoot.Handle, "bodyshell");
                         // The Lifeguard model needs a different offset and rotation on the
                         // bodyshell bone than the other four boards.
-                        if (surfLines.Contains("Lifeguard") == false)
+                        if (!surfLines.Contains("Lifeguard"))
                         {
                             Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, pSurfboard.Handle, surfRoot.Handle, index, 0f, 0f, -0.01f, -97f, -106f, -102f, false, false, false, false, 2, true);
                         }
-                        if (surfLines.Contains("Lifeguard") == true)
+                        if (surfLines.Contains("Lifeguard"))
                         {
                             Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, pSurfboard.Handle, surfRoot.Handle, index, 0f, 0f, 0.06f, 0f, 2f, 0f, false, false, false, false, 2, true);
                         }
